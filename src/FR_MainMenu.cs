@@ -73,6 +73,7 @@ public class FR_MainMenu : MonoBehaviour
 		// SoundDisabled is 1 when muted, so the toggle shows the inverse; any other stored value
 		// shows sound as on.
 		sound.value = PlayerPrefs.GetInt("SoundDisabled") == 1 ? false : true;
+		AudioListener.volume = soundValue == 1 ? 0 : 1;
 		upgrades = transform.GetComponent<UpgradeMenu> () as UpgradeMenu;
 		GooglePlayManager.Instance.ShowInterstetialAd();
 	}
@@ -138,8 +139,7 @@ public class FR_MainMenu : MonoBehaviour
     }
 
 	/// <summary>
-	/// Flips against soundValue, which is read only in Start, so toggling twice in one visit writes
-	/// the same value twice.
+	/// Flips the saved setting; soundValue follows what is written, and the game's sound follows it.
 	/// </summary>
 	public void SoundToggle()
 	{
@@ -151,6 +151,8 @@ public class FR_MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("SoundDisabled",0);
 		}
+		soundValue = PlayerPrefs.GetInt("SoundDisabled");
+		AudioListener.volume = soundValue == 1 ? 0 : 1;
 	}
 
     #region ACHIEVEMENT_CONTROLS

@@ -140,9 +140,9 @@ public class GameMenu : MonoBehaviour
 		finalCoins.text = player.playerCoins.ToString();
 		totalCoins.text = totalCoin.ToString();
 		toys.text = ToyAmount.ToString();
-		// Shows the count before used lives are subtracted.
-		hearts.text = Upgrade6Amount.ToString();
+		hearts.text = PlayerPrefs.GetInt("Upgrade6").ToString();
 		SetPanelState(scoreScreen, true);
+		GooglePlayManager.Instance.SubmitScoreToLeaderboard((int)_score);
 	}
 
 	/// <summary>

@@ -63,7 +63,6 @@ public class GooglePlayManager : MonoBehaviour
     
     private void Start()
   	{
-  		OnEnable();
   	}
   
 	#region AdManager

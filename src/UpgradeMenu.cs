@@ -102,7 +102,7 @@ public class UpgradeMenu : MonoBehaviour
 		if(index == 1)
 		{
 			// Order matters here. The cost and notch index use the level before it is incremented,
-			// and the label then shows the next level's price.
+			// and the label then shows the next level's price, or "Maxed" at level 5.
 			if(ProcessUpgradePurchase(Upgrade1Level))
 			{
 				coins -= basePrice*Mathf.Pow(2.0f, (float)Upgrade1Level);	
@@ -110,7 +110,7 @@ public class UpgradeMenu : MonoBehaviour
 				Upgrade1Level += 1;
 				totalCoins.text = coins.ToString();
 				
-				Upgrade1Price.text = (basePrice*Mathf.Pow(2.0f, (float)Upgrade1Level)).ToString();
+				SetPrice(Upgrade1Level,Upgrade1Price);
 				
 				UpdatePlayerPrefs();
 			}
@@ -123,7 +123,7 @@ public class UpgradeMenu : MonoBehaviour
 				
 				totalCoins.text = coins.ToString();
 				
-				Upgrade2Price.text = (basePrice*Mathf.Pow(2.0f, (float)Upgrade2Level)).ToString();
+				SetPrice(Upgrade2Level,Upgrade2Price);
 				
 				UpdatePlayerPrefs();
 			}
@@ -136,7 +136,7 @@ public class UpgradeMenu : MonoBehaviour
 				
 				totalCoins.text = coins.ToString();
 				
-				Upgrade3Price.text = (basePrice*Mathf.Pow(2.0f, (float)Upgrade3Level)).ToString();
+				SetPrice(Upgrade3Level,Upgrade3Price);
 				
 				UpdatePlayerPrefs();
 			}
@@ -149,7 +149,7 @@ public class UpgradeMenu : MonoBehaviour
 				
 				totalCoins.text = coins.ToString();
 				
-				Upgrade4Price.text = (basePrice*Mathf.Pow(2.0f, (float)Upgrade4Level)).ToString();
+				SetPrice(Upgrade4Level,Upgrade4Price);
 				
 				UpdatePlayerPrefs();
 			}
