@@ -53,6 +53,12 @@ public class GameTests
 			Scenes.Hit(tag);
 	}
 
+	static void EndRun()
+	{
+		Hit("Obstacle", 3);
+		Scenes.Wait(2);
+	}
+
 	static float Z => Find<playerMovement>().transform.position.z;
 
 	[Fact]
@@ -278,8 +284,7 @@ public class GameTests
 	{
 		PlayerPrefs.SetFloat("Coins", 5000);
 		var game = Game();
-		Hit("Obstacle", 3);
-		Scenes.Wait(2);
+		EndRun();
 		Click("OnUpgradesClicked");
 		Assert.Equal((0, 1), (game.scoreScreen.alpha, game.upgradeScreen.alpha));
 		Click("Upgrade6", "OnUpgradesClose");
@@ -389,15 +394,13 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt("Upgrade6", 2);
 		var game = Game();
-		Hit("Obstacle", 3);
-		Scenes.Wait(2);
+		EndRun();
 		Assert.Equal(1, game.lifeScreen.alpha);
 		var z = Z;
 		Click("YesLife");
 		Assert.Equal(new[] { true, false, false }, game.heartFills.Select(h => h.gameObject.activeSelf));
 		Assert.True(Z >= z + 2);
-		Hit("Obstacle", 3);
-		Scenes.Wait(2);
+		EndRun();
 		Assert.Equal(1, game.lifeScreen.alpha);
 		Click("NoLife");
 		Assert.Equal((0, 1), (game.lifeScreen.alpha, game.scoreScreen.alpha));
@@ -415,19 +418,12 @@ public class GameTests
 		Hit("Toy");
 		Click("BabyCartActivate");
 		Scenes.Wait(5.1f);
-		Hit("Obstacle", 3);
-		Scenes.Wait(2);
+		EndRun();
 		var score = Z * 10 + 20 + 1000;
 		Assert.Equal((102f, 1, (int)score), (PlayerPrefs.GetFloat("Coins"), PlayerPrefs.GetInt("Upgrade5"), PlayerPrefs.GetInt("HighScore")));
 		Assert.Equal((score.ToString("n0"), "2", "102", "1", "0"), (game.finalScore.text, game.finalCoins.text, game.totalCoins.text, game.toys.text, game.hearts.text));
 		Assert.Equal((int)score, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal((int)score, PlayGamesPlatform.Instance.scores["CgkI-8bHn8kBEAIQHA"]);
-	}
-
-	static void EndRun()
-	{
-		Hit("Obstacle", 3);
-		Scenes.Wait(2);
 	}
 
 	[Fact]
