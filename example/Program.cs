@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 
 // Starts the game at scene 0, then takes one typed line at a time: a button's handler name,
-// `wait S`, `hit TAG` or `quit`. After each line, one frame, then what the screen shows.
+// `wait S`, `hit TAG`, `back` or `quit`. After each line, one frame, then what the screen shows.
 PlayerPrefs.path = "playerprefs.txt";
 Scenes.Load(0);
 Print();
@@ -18,6 +18,8 @@ while (!Application.quitAsked && (line = Console.ReadLine()) != null && line.Tri
 			Scenes.Wait(float.Parse(words[1]));
 		else if (words[0] == "hit")
 			Scenes.Hit(words[1]);
+		else if (words[0] == "back")
+			Engine.Focus();
 		else if (!Scenes.Click(words[0]))
 			Console.WriteLine("no button " + words[0]);
 		Scenes.Frame();
@@ -34,6 +36,6 @@ static void Print()
 	var behaviours = Engine.Behaviours();
 	Console.WriteLine("shown: " + string.Join(" ", behaviours.OfType<UIPanel>().Where(p => p.alpha > 0).Select(p => p.name)));
 	Console.WriteLine("labels: " + string.Join(" ", behaviours.OfType<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => l.name + "=" + l.text)));
-	Console.WriteLine("off: " + string.Join(" ", Engine.objects.Where(o => !o.activeSelf).Select(o => o.name)));
+	Console.WriteLine("off: " + string.Join(" ", Engine.objects.Where(o => !o.activeSelf || o.GetComponent<Collider>()?.enabled == false).Select(o => o.name)));
 	Console.WriteLine("saved: " + (File.Exists(PlayerPrefs.path) ? string.Join(" ", File.ReadAllLines(PlayerPrefs.path)) : ""));
 }

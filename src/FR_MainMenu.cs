@@ -158,8 +158,9 @@ public class FR_MainMenu : MonoBehaviour
     #region ACHIEVEMENT_CONTROLS
     public void OnAchievementClicked()
     {
-		// Stays disabled after this call; only OnAchievementsClose re-enables it.
+		// Stays disabled while the Play Games screen is open; OnAchievementsClose re-enables it.
 		gameCollider.enabled = false;
+		currentState = MAINMENU_STATES.ACHIEVEMENT;
 		if (GooglePlayManager.Instance.IsAuthenticated()) 
 		{
 			GooglePlayManager.Instance.ShowAchievements();
@@ -180,6 +181,16 @@ public class FR_MainMenu : MonoBehaviour
         currentState = MAINMENU_STATES.MAINMENU_BASE;
     }
     #endregion
+
+	/// <summary>
+	/// Unity calls this when the app gets the focus back, as when the player leaves the Play Games
+	/// screen that OnAchievementClicked or OnTwitterClicked opened over the menu.
+	/// </summary>
+	void OnApplicationFocus(bool focus)
+	{
+		if (focus && currentState == MAINMENU_STATES.ACHIEVEMENT)
+			OnAchievementsClose();
+	}
 
     public void OnFBClicked()
     {
@@ -208,15 +219,16 @@ public class FR_MainMenu : MonoBehaviour
 		fadePanelOut(creditsPanel);
 		fadePanelIn(settingsPanel);
 		
-		fadePanelIn(buttonPanel_1);
-		fadePanelIn(buttonPanel_2);
+		fadePanelOut(buttonPanel_1);
+		fadePanelOut(buttonPanel_2);
 	}
 
     public void OnTwitterClicked()
     {
 		// Shows the leaderboard despite the method name; signs in first when not authenticated,
-		// and the collider stays disabled.
+		// and the collider stays disabled until the player is back from the Play Games screen.
 		gameCollider.enabled = false;
+		currentState = MAINMENU_STATES.ACHIEVEMENT;
 		Debug.Log ("twitter Clicked");
 		if (GooglePlayManager.Instance.IsAuthenticated()) 
 		{
@@ -272,8 +284,8 @@ public class FR_MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Valid indices run 0 to 4; the arrows hide at each end so OnLeftArrow and OnRightArrow cannot
-    /// step outside characterNameSubPanels.
+    /// Valid indices run 0 to 4; the arrows hide at each end, and a hidden arrow takes no clicks, so
+    /// OnLeftArrow and OnRightArrow cannot step outside characterNameSubPanels.
     /// </summary>
     public void UpdateArrows()
     {
@@ -295,11 +307,12 @@ public class FR_MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored while a slide is running, so the index and the character row stay in step.
+    /// Ignored while a slide is running, so the index and the character row stay in step, and while
+    /// the arrow is hidden, as panels are hidden only by alpha.
     /// </summary>
     public void OnLeftArrow()
     {
-        if (isInTransition) return;
+        if (isInTransition || leftArrow.alpha == 0) return;
         fadePanelOut(characterNameSubPanels[characterNum]);
         characterNum--;
         fadePanelIn(characterNameSubPanels[characterNum]);
@@ -312,7 +325,7 @@ public class FR_MainMenu : MonoBehaviour
 
     public void OnRightArrow()
     {
-        if (isInTransition) return;
+        if (isInTransition || rightArrow.alpha == 0) return;
         fadePanelOut(characterNameSubPanels[characterNum]);
         characterNum++;
         fadePanelIn(characterNameSubPanels[characterNum]);
@@ -585,18 +598,20 @@ public class FR_MainMenu : MonoBehaviour
 
     /// <summary>
     /// Lerps from the start x toward the target over about 0.25 s, because t = (Time.time - time) *
-    /// 4 reaches 1 at 0.25 s, where Lerp clamps to exactly 'to' and ends the loop. isInTransition
-    /// is true only while a frame is being moved.
+    /// 4 reaches 1 at 0.25 s, where Lerp clamps to 'to'. As a position read back may round, the loop
+    /// ends once the row is within 0.001 of 'to', and the row is then set on it. isInTransition is
+    /// true only while a frame is being moved.
     /// </summary>
     public IEnumerator SlideCharacters(float from, float to, float time)
     {
-        while (characters.position.x != to)
+        while (Mathf.Abs(characters.position.x - to) > 0.001f)
         {
             isInTransition = true;
 			characters.position = new Vector3(Mathf.Lerp(from, to, (Time.time - time) * 4), characters.position.y, characters.position.z);
             yield return null;
             isInTransition = false;
         }
+        characters.position = new Vector3(to, characters.position.y, characters.position.z);
     }
 
     public void showQuitConfirmation()
@@ -644,8 +659,12 @@ public class FR_MainMenu : MonoBehaviour
 	{
 		fadePanelOut(upgradesPanel);
 		fadePanelIn(characterSelection);
-		fadePanelIn(buttonPanel_1);
-		fadePanelIn(buttonPanel_2);
+		fadePanelOut(buttonPanel_1);
+		fadePanelOut(buttonPanel_2);
+		// Upgrades spend coins, so the total is read again before a character is bought.
+		coins = PlayerPrefs.GetFloat("Coins");
+		TotalCoins.text = coins.ToString();
+        characterNameTransform.gameObject.SetActive(true);
         fadePanelIn(characterNameSubPanels[characterNum]);
         UpdateArrows();
 

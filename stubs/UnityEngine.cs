@@ -71,6 +71,13 @@ namespace UnityEngine
 			o.gone = true;
 		}
 
+		/// <summary>The app gets the focus back, as when the player leaves a screen of the device's own.</summary>
+		public static void Focus()
+		{
+			foreach (var b in Live())
+				b.Call("OnApplicationFocus", true);
+		}
+
 		/// <summary>Destroys every object that DontDestroyOnLoad did not keep.</summary>
 		public static void UnloadScene()
 		{
@@ -216,6 +223,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
+		public static float Abs(float f) => Math.Abs(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 	}
 

@@ -100,7 +100,9 @@ public class GameTests
 		Assert.False(collider.enabled);
 		Click("CreditsOpen");
 		Assert.Equal((1, 0), (menu.creditsPanel.alpha, menu.settingsPanel.alpha));
-		Click("CreditsClose", "OnSettingsCloseClicked");
+		Click("CreditsClose");
+		Assert.Equal((1, 0), (menu.settingsPanel.alpha, menu.buttonPanel_1.alpha));
+		Click("OnSettingsCloseClicked");
 		Assert.Equal((0, 0, 1), (menu.creditsPanel.alpha, menu.settingsPanel.alpha, menu.buttonPanel_1.alpha));
 		Assert.True(collider.enabled);
 	}
@@ -117,10 +119,16 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Leaderboard_shows_when_signed_in()
+	public void Leaderboard_shows_when_signed_in_and_the_menu_takes_taps_again_on_return()
 	{
-		Menu();
-		Click("OnTwitterClicked");
+		var collider = Menu().basePanel.GetComponent<BoxCollider>();
+		foreach (var button in new[] { "OnTwitterClicked", "OnAchievementClicked" })
+		{
+			Click(button);
+			Assert.False(collider.enabled);
+			Engine.Focus();
+			Assert.True(collider.enabled);
+		}
 		Assert.True(Logged("Leaderboard: "));
 	}
 
@@ -145,6 +153,8 @@ public class GameTests
 		Click("OnPlayerClicked");
 		Assert.Equal("70", menu.TotalCoins.text);
 		Assert.Equal((1, 1, 0, 1), (menu.characterSelection.alpha, menu.characterNameSubPanels[0].alpha, menu.leftArrow.alpha, menu.rightArrow.alpha));
+		Click("OnLeftArrow");
+		Assert.Equal((1, 0f), (menu.characterNameSubPanels[0].alpha, menu.characters.position.x));
 		Click("OnRightArrow", "OnRightArrow");
 		Assert.Equal((1, 0), (menu.characterNameSubPanels[1].alpha, menu.characterNameSubPanels[2].alpha));
 		Scenes.Wait(0.3f);
@@ -155,6 +165,9 @@ public class GameTests
 			Scenes.Wait(0.3f);
 		}
 		Assert.Equal((1, 0, -10f), (menu.leftArrow.alpha, menu.rightArrow.alpha, menu.characters.position.x));
+		Click("OnRightArrow");
+		Scenes.Wait(0.3f);
+		Assert.Equal((1, -10f), (menu.characterNameSubPanels[4].alpha, menu.characters.position.x));
 		Click("OnLeftArrow");
 		Scenes.Wait(0.3f);
 		Assert.Equal((1, -7.5f), (menu.characterNameSubPanels[3].alpha, menu.characters.position.x));
@@ -267,7 +280,7 @@ public class GameTests
 		PlayerPrefs.SetInt("Upgrade1", 1);
 		var menu = Menu();
 		var upgrades = Find<UpgradeMenu>();
-		Click("OnUpgradesClicked");
+		Click("OnPlayerClicked", "OnUpgradesClicked");
 		Assert.Equal((1, "2000", "1600"), (menu.upgradesPanel.alpha, upgrades.totalCoins.text, upgrades.Upgrade1Price.text));
 		Assert.True(upgrades.Upgrade1Notch[0].gameObject.activeSelf);
 		Click("Upgrade1");
@@ -276,7 +289,8 @@ public class GameTests
 		Click("Upgrade5");
 		Assert.Equal((300f, 1, 1), (PlayerPrefs.GetFloat("Coins"), PlayerPrefs.GetInt("Upgrade5"), Manager.buyBabyCartCount));
 		Click("OnUpgradesClose");
-		Assert.Equal(0, menu.upgradesPanel.alpha);
+		Assert.Equal((0, 1, 0, "300"), (menu.upgradesPanel.alpha, menu.characterSelection.alpha, menu.buttonPanel_1.alpha, menu.TotalCoins.text));
+		Assert.True(menu.characterNameTransform.gameObject.activeSelf);
 	}
 
 	[Fact]
