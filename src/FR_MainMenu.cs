@@ -66,7 +66,7 @@ public class FR_MainMenu : MonoBehaviour
 		Character3 = PlayerPrefs.GetInt("Character3");
 		Character4 = PlayerPrefs.GetInt("Character4");
 		coins = PlayerPrefs.GetFloat("Coins");
-		gameCollider = basePanel.GetComponent<BoxCollider>() as BoxCollider;
+		gameCollider = basePanel.GetComponent<BoxCollider>();
 
 		soundValue = PlayerPrefs.GetInt("SoundDisabled");
 
@@ -74,7 +74,7 @@ public class FR_MainMenu : MonoBehaviour
 		// shows sound as on.
 		sound.value = PlayerPrefs.GetInt("SoundDisabled") == 1 ? false : true;
 		AudioListener.volume = soundValue == 1 ? 0 : 1;
-		upgrades = transform.GetComponent<UpgradeMenu> () as UpgradeMenu;
+		upgrades = transform.GetComponent<UpgradeMenu> ();
 		GooglePlayManager.Instance.ShowInterstetialAd();
 	}
 

@@ -35,9 +35,9 @@ public class GameMenu : MonoBehaviour
 
 	void Start()
 	{
-		player = basePlayer.GetComponent<playerCollision>() as playerCollision;
-		playerMovement = basePlayer.GetComponent<playerMovement>() as playerMovement;
-		audio = basePlayer.GetComponent<AudioSource>() as AudioSource;
+		player = basePlayer.GetComponent<playerCollision>();
+		playerMovement = basePlayer.GetComponent<playerMovement>();
+		audio = basePlayer.GetComponent<AudioSource>();
 
 		//Load Data Necessary for Life
 		Upgrade5Amount = PlayerPrefs.GetInt("Upgrade5");
@@ -45,7 +45,7 @@ public class GameMenu : MonoBehaviour
 		// StartUpgrade6Amount keeps the count held when the run started.
 		StartUpgrade6Amount = Upgrade6Amount;
 
-		upgrades = transform.GetComponent<UpgradeMenu> () as UpgradeMenu;
+		upgrades = transform.GetComponent<UpgradeMenu> ();
 
 
 		GooglePlayManager.Instance.ShowBannerAd();

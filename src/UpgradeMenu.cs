@@ -49,12 +49,12 @@ public class UpgradeMenu : MonoBehaviour
 		coins = PlayerPrefs.GetFloat("Coins");
 		totalCoins.text = coins.ToString();
 		
-		Upgrade1Level = (int)PlayerPrefs.GetInt("Upgrade1");
-		Upgrade2Level = (int)PlayerPrefs.GetInt("Upgrade2");
-		Upgrade3Level = (int)PlayerPrefs.GetInt("Upgrade3");
-		Upgrade4Level = (int)PlayerPrefs.GetInt("Upgrade4");
-		Upgrade5Amount = (int)PlayerPrefs.GetInt("Upgrade5");
-		Upgrade6Amount = (int)PlayerPrefs.GetInt("Upgrade6");
+		Upgrade1Level = PlayerPrefs.GetInt("Upgrade1");
+		Upgrade2Level = PlayerPrefs.GetInt("Upgrade2");
+		Upgrade3Level = PlayerPrefs.GetInt("Upgrade3");
+		Upgrade4Level = PlayerPrefs.GetInt("Upgrade4");
+		Upgrade5Amount = PlayerPrefs.GetInt("Upgrade5");
+		Upgrade6Amount = PlayerPrefs.GetInt("Upgrade6");
 		
 		SetNotches(Upgrade1Level,Upgrade1Notch);
 		SetNotches(Upgrade2Level,Upgrade2Notch);
@@ -91,7 +91,7 @@ public class UpgradeMenu : MonoBehaviour
 	{
 		if(level != 5)
 		{
-			price.text = (basePrice*Mathf.Pow(2.0f, (float)level)).ToString();			
+			price.text = (basePrice*Mathf.Pow(2.0f, level)).ToString();			
 		}else{
 			price.text = "Maxed";
 		}
@@ -105,7 +105,7 @@ public class UpgradeMenu : MonoBehaviour
 			// and the label then shows the next level's price, or "Maxed" at level 5.
 			if(ProcessUpgradePurchase(Upgrade1Level))
 			{
-				coins -= basePrice*Mathf.Pow(2.0f, (float)Upgrade1Level);	
+				coins -= basePrice*Mathf.Pow(2.0f, Upgrade1Level);	
 				Upgrade1Notch[Upgrade1Level].gameObject.SetActive(true);
 				Upgrade1Level += 1;
 				totalCoins.text = coins.ToString();
@@ -117,7 +117,7 @@ public class UpgradeMenu : MonoBehaviour
 		}else if(index == 2){
 			if(ProcessUpgradePurchase(Upgrade2Level))
 			{
-				coins -= basePrice*Mathf.Pow(2.0f, (float)Upgrade2Level);	
+				coins -= basePrice*Mathf.Pow(2.0f, Upgrade2Level);	
 				Upgrade2Notch[Upgrade2Level].gameObject.SetActive(true);
 				Upgrade2Level += 1;
 				
@@ -130,7 +130,7 @@ public class UpgradeMenu : MonoBehaviour
 		}else if(index == 3){
 			if(ProcessUpgradePurchase(Upgrade3Level))
 			{
-				coins -= basePrice*Mathf.Pow(2.0f, (float)Upgrade3Level);	
+				coins -= basePrice*Mathf.Pow(2.0f, Upgrade3Level);	
 				Upgrade3Notch[Upgrade3Level].gameObject.SetActive(true);
 				Upgrade3Level += 1;
 				
@@ -143,7 +143,7 @@ public class UpgradeMenu : MonoBehaviour
 		}else if(index == 4){
 			if(ProcessUpgradePurchase(Upgrade4Level))
 			{
-				coins -= basePrice*Mathf.Pow(2.0f, (float)Upgrade4Level);	
+				coins -= basePrice*Mathf.Pow(2.0f, Upgrade4Level);	
 				Upgrade4Notch[Upgrade4Level].gameObject.SetActive(true);
 				Upgrade4Level += 1;
 				
@@ -205,7 +205,7 @@ public class UpgradeMenu : MonoBehaviour
 	{
 		if(level == 5) return false;
 		
-		if(coins >= basePrice*Mathf.Pow(2.0f, (float)level))
+		if(coins >= basePrice*Mathf.Pow(2.0f, level))
 		{
 			return true;
 		}else{

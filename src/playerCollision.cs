@@ -15,7 +15,7 @@ public class playerCollision : MonoBehaviour
 	void Start()
 	{
 		gameMenu = FindObjectOfType<GameMenu>();
-		movement = GetComponent<playerMovement>() as playerMovement;
+		movement = GetComponent<playerMovement>();
 	}
 
 	void Update()
