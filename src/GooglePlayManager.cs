@@ -308,7 +308,7 @@ public class GooglePlayManager : MonoBehaviour
     	ChartboostSDK.Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
   	}
   	      
-    private void didCompleteRewardedVideo(ChartboostSDK.CBLocation arg1, int arg2)
+    private void didCompleteRewardedVideo(ChartboostSDK.CBLocation location, int reward)
     {
     	Debug.Log("Video Completed");
 	    // Adds a fixed 3000 whatever the location or reward amount. An open UpgradeMenu keeps its
