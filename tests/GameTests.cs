@@ -436,7 +436,6 @@ public class GameTests
 		var score = Z * 10 + 20 + 1000;
 		Assert.Equal((102f, 1, (int)score), (PlayerPrefs.GetFloat("Coins"), PlayerPrefs.GetInt("Upgrade5"), PlayerPrefs.GetInt("HighScore")));
 		Assert.Equal((score.ToString("n0"), "2", "102", "1", "0"), (game.finalScore.text, game.finalCoins.text, game.totalCoins.text, game.toys.text, game.hearts.text));
-		Assert.Equal((int)score, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal((int)score, PlayGamesPlatform.Instance.scores["CgkI-8bHn8kBEAIQHA"]);
 	}
 
